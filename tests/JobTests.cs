@@ -47,6 +47,12 @@ public class JobTests
     }
 
     [Fact]
+    public void TheStartButtonStartsTheGame()
+    {
+        Assert.StartsWith("scene 2 | lives 3 ", Play("wait 0.1", "click StartButton", "wait 0.04"));
+    }
+
+    [Fact]
     public void CreditsAndBack()
     {
         Assert.StartsWith("scene 4 ", Play("wait 0.1", "click CreditsButton", "wait 0.1"));
