@@ -23,9 +23,9 @@ public class enemyPatrol2 : MonoBehaviour {
 		if(_iterator < 1)
 		{	
 			transform.position = Vector3.Lerp(_start.position, _destination.position, _iterator);
-			// The step is scaled by distance, giving about speed*2 units per second; for example
-			// speed 1 over 10 units takes 5 s.
-			_iterator += Time.deltaTime * (speed * 2 / Vector3.Distance(_start.position, _destination.position)); 
+			// The step is scaled by distance, giving speed units per second; for example
+			// speed 1 over 10 units takes 10 s.
+			_iterator += Time.deltaTime * (speed / Vector3.Distance(_start.position, _destination.position)); 
 		}
 		else if(_iterator >= 1)
 		{
@@ -35,6 +35,6 @@ public class enemyPatrol2 : MonoBehaviour {
 			_destination = temp;
 			_iterator = 0;
 		}
-		transform.rotation = Quaternion.Euler(_destination.position - _start.position);
+		transform.LookAt(_destination);
 	}
 }

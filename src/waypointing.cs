@@ -107,8 +107,8 @@ public class waypointing : MonoBehaviour {
 				
 				
 				// Progress is scaled by segment length so speed stays in world units per second,
-				// e.g. speed 1 over a 4-unit stretch adds 0.5 per second and takes 2 seconds.
-				_iterator += Time.deltaTime * (speed * 2f / Vector3.Distance(_currentWaypoint.position, _targetWaypoint.position));
+				// e.g. speed 1 over a 4-unit stretch adds 0.25 per second and takes 4 seconds.
+				_iterator += Time.deltaTime * (speed / Vector3.Distance(_currentWaypoint.position, _targetWaypoint.position));
 				
 				transform.LookAt(_targetWaypoint);
 				Vector3 newRot = transform.rotation.eulerAngles;
@@ -132,7 +132,7 @@ public class waypointing : MonoBehaviour {
 				transform.position = Vector3.Lerp(_currentWaypoint.position, _targetWaypoint.position, _iterator);
 				// Progress runs back toward zero at the same rate, returning the object to the
 				// current waypoint.
-				_iterator -= Time.deltaTime * (speed * 2f / Vector3.Distance(_currentWaypoint.position, _targetWaypoint.position));
+				_iterator -= Time.deltaTime * (speed / Vector3.Distance(_currentWaypoint.position, _targetWaypoint.position));
 				
 			}
 		} else if (_curstate == state.paused) {

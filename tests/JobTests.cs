@@ -70,7 +70,7 @@ public class JobTests
     public void TurningTheCameraOpensAPathThatThePlayerWalks()
     {
         Assert.Contains("| lit Highlight0 |", Play(OpenFirstPath));
-        Assert.Contains("player wp 1 ", Example.Do("wait 4.5"));
+        Assert.Contains("player wp 1 ", Example.Do("wait 8.5"));
         Example.Do("hold Horizontal 1");
         Example.Do("wait 0.5");
         Assert.DoesNotContain("lit", Example.Do("hold Horizontal 0"));
@@ -79,7 +79,7 @@ public class JobTests
     [Fact]
     public void SpeedIncrementHastensThePlayerAndJumpStopsIt()
     {
-        Assert.Contains("player wp 1 ", Play(OpenFirstPath.Concat(new[] { "hold SpeedIncrement 1", "wait 2.6" }).ToArray()));
+        Assert.Contains("player wp 1 ", Play(OpenFirstPath.Concat(new[] { "hold SpeedIncrement 1", "wait 4.6" }).ToArray()));
         Transform player = Example.objects["Player"].transform;
         Example.Do("hold Jump 1");
         Example.Do("wait 0.1");
@@ -93,20 +93,28 @@ public class JobTests
     {
         Play(ToLevel1);
         Transform enemy = Example.objects["Enemy"].transform;
-        bool reachedEnd = false, cameBack = false;
-        for (int i = 0; i < 50; i++)
+        int reachedEndAt = 0, cameBackAt = 0;
+        for (int i = 1; i <= 100 && cameBackAt == 0; i++)
         {
             Example.Do("wait 0.1");
-            reachedEnd |= enemy.position.z > 3.5f;
-            cameBack |= reachedEnd && enemy.position.z < -3.5f;
+            if (reachedEndAt == 0 && enemy.position.z > 3.5f)
+            {
+                reachedEndAt = i;
+            }
+            if (reachedEndAt > 0 && enemy.position.z < -3.5f)
+            {
+                cameBackAt = i;
+            }
         }
-        Assert.True(cameBack);
+        // At speed 2 the 8 units from mark to end and back to the other mark take 4 s, facing the way back.
+        Assert.InRange(cameBackAt - reachedEndAt, 39, 41);
+        Assert.True(enemy.forward.z < -0.99f);
     }
 
     [Fact]
     public void AnEnemyHitCostsALifeAndRespawnsUntilNoneAreLeft()
     {
-        Play(OpenFirstPath.Concat(new[] { "wait 4.5", "touch Enemy" }).ToArray());
+        Play(OpenFirstPath.Concat(new[] { "wait 8.5", "touch Enemy" }).ToArray());
         Assert.Contains("lives 2 | player wp 0 at (0.0, 0.0, 0.0)", Example.Do("wait 0.04"));
         Assert.False(Example.objects["LifeBarElement1"].activeInHierarchy);
         Assert.True(Example.objects["LifeBarElement2"].activeInHierarchy);

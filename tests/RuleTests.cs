@@ -87,17 +87,20 @@ public class RuleTests
             walker.speed = 1;
         } });
 
-        Run(0.6f);
-        Assert.InRange(walker.transform.position.x, 0.5f, 1.5f);
+        // Speed 1 is one unit a second, both ways.
+        Run(1);
+        Assert.InRange(walker.transform.position.x, 0.9f, 1.1f);
         db.deletePath(0, 1);
+        Run(0.5f);
+        Assert.InRange(walker.transform.position.x, 0.4f, 0.6f);
         Run(1);
         Assert.Equal(0, walker._curWaypointID);
         Assert.InRange(walker.transform.position.x, 0, 0.1f);
 
         db.unlockPath(0, 1);
-        Run(1.4f);
+        Run(2.4f);
         db.deletePath(0, 1);
-        Run(1);
+        Run(2);
         Assert.Equal(1, walker._curWaypointID);
         Assert.InRange(walker.transform.position.x, 3.9f, 4);
     }
