@@ -32,9 +32,8 @@ public class WarningArea : MonoBehaviour {
             // The blend factor is frame count times frame time; at 60 fps it reaches 1 after about
             // 60 frames, and Lerp clamps any value past that.
             areaMesh.material.color = Color.Lerp(startColor, finishColor, (duration * Time.deltaTime));
-            // Color components above 1 are not scaled down here, so this color is far over the
-            // usual 0 to 1 range.
-            parentObject.renderer.material.color = new Color(10, 205, 80);
+            // Color components run from 0 to 1, so the 0 to 255 values are scaled down.
+            parentObject.renderer.material.color = new Color(10f / 255, 205f / 255, 80f / 255);
             Debug.Log(playerModel.transform.position + " - " + parentObject.transform.position);
             duration++;
         }

@@ -76,20 +76,21 @@ public class wayPointDB : MonoBehaviour {
         }
 
         /// <summary>
-        /// Only X and Y are checked. The gap is not wrapped, so 359 and 1 count as 358 degrees
-        /// apart.
+        /// Only X and Y are checked. The gap is wrapped, so 359 and 1 count as 2 degrees apart.
         /// </summary>
         public bool isOpenable(Quaternion rotation, float tolerance)
         {
             Vector3 rotation1 = rotation.eulerAngles;
             Vector3 rotation2 = desiredRotation.eulerAngles;
 
-            if (Mathf.Max(rotation1.x, rotation2.x) - Mathf.Min(rotation1.x, rotation2.x) > tolerance)
+            float gapX = Mathf.Max(rotation1.x, rotation2.x) - Mathf.Min(rotation1.x, rotation2.x);
+            if (Mathf.Min(gapX, 360 - gapX) > tolerance)
             {
                 return false;
             }
 
-            if ( Mathf.Max(rotation1.y, rotation2.y) - Mathf.Min(rotation1.y, rotation2.y) > tolerance)
+            float gapY = Mathf.Max(rotation1.y, rotation2.y) - Mathf.Min(rotation1.y, rotation2.y);
+            if (Mathf.Min(gapY, 360 - gapY) > tolerance)
             {
                 return false;
             }
@@ -256,10 +257,10 @@ public class wayPointDB : MonoBehaviour {
         bool something = false;
 
         // When several no longer match, only the last one found is closed this frame; the rest
-        // close on later frames.
+        // close on later frames. A pair that another entry still matches stays open.
         foreach (openablePair p in this._openedPaths)
         {
-            if (!p.isOpenable(rota, tolerance))
+            if (!p.isOpenable(rota, tolerance) && !this._openablePaths.Exists(o => o.getPair().Equals(p.getPair()) && o.isOpenable(rota, tolerance)))
             {
                 toRemove = p;
                 something = true;
