@@ -254,7 +254,7 @@ public class wayPointDB : MonoBehaviour {
         }
 
         openablePair? toRemove = null;
-        bool something = false;
+        bool foundPathToClose = false;
 
         // When several no longer match, only the last one found is closed this frame; the rest
         // close on later frames. A pair that another entry still matches stays open.
@@ -263,12 +263,12 @@ public class wayPointDB : MonoBehaviour {
             if (!p.isOpenable(rota, tolerance) && !this._openablePaths.Exists(o => o.getPair().Equals(p.getPair()) && o.isOpenable(rota, tolerance)))
             {
                 toRemove = p;
-                something = true;
+                foundPathToClose = true;
                 
             }                        
         }
 
-        if (something)
+        if (foundPathToClose)
         {
             openablePair p = toRemove.Value;
             // Remove takes out only the first equal pair, including one that came from the
