@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ButtonActionPlayAnimation : MonoBehaviour {
 
-    Animator aniConroller;
+    Animator aniController;
     bool animationStart;
     bool animationActiv;
     float startPlayAnimationTime;
@@ -17,7 +17,7 @@ public class ButtonActionPlayAnimation : MonoBehaviour {
     public AudioSource walkSound;
 
 	void Start () {
-        aniConroller = gameObject.GetComponent<Animator>();
+        aniController = gameObject.GetComponent<Animator>();
         director = GameObject.FindGameObjectWithTag("GameDirector").GetComponent<GameDirector>();
     }
 
@@ -26,7 +26,7 @@ public class ButtonActionPlayAnimation : MonoBehaviour {
         // The click only sets a flag, so the animator is changed on the next frame, inside Update.
         if (animationStart == true)
         {
-            aniConroller.SetInteger("Speed", 1);
+            aniController.SetInteger("Speed", 1);
             animationStart = false;
             animationActiv = true;
         }
@@ -40,7 +40,7 @@ public class ButtonActionPlayAnimation : MonoBehaviour {
             // The timer counts from the click time stored in OnMouseDown.
             if ((Time.time - startPlayAnimationTime) >= playTime)
             {
-                aniConroller.SetInteger("Speed", 0);
+                aniController.SetInteger("Speed", 0);
                 animationActiv = false;
                 if (startGameAfterAnimation == true)
                 {
@@ -61,7 +61,7 @@ public class ButtonActionPlayAnimation : MonoBehaviour {
 
     void OnMouseEnter()
     {
-        aniConroller.SetInteger("Speed", 1);
+        aniController.SetInteger("Speed", 1);
         if (!walkSound.isPlaying)
         {
             walkSound.Play();
@@ -73,7 +73,7 @@ public class ButtonActionPlayAnimation : MonoBehaviour {
     /// </summary>
     void OnMouseExit()
     {
-        aniConroller.SetInteger("Speed", 0);
+        aniController.SetInteger("Speed", 0);
         walkSound.Stop();
     }
 

@@ -40,18 +40,18 @@ public class WarningArea : MonoBehaviour {
 
 	}
 
-    void OnTriggerEnter(Collider collisonObject)
+    void OnTriggerEnter(Collider collisionObject)
     {
-        if (collisonObject.gameObject.tag == "Player")
+        if (collisionObject.gameObject.tag == "Player")
         {
             playerIsInArea = true;
-            playerModel = collisonObject.gameObject;
+            playerModel = collisionObject.gameObject;
         }
     }
 
-    void OnTriggerExit(Collider collisonObject)
+    void OnTriggerExit(Collider collisionObject)
     {
-        if (collisonObject.gameObject.tag == "Player")
+        if (collisionObject.gameObject.tag == "Player")
         {
             playerIsInArea = false;
             // Must be cleared together with the flag, since Update reads playerModel only while
