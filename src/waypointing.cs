@@ -15,6 +15,8 @@ public class waypointing : MonoBehaviour {
 		{
 			return __currentWaypoint;
 		}
+		// The setter ignores the assigned value and re-reads the waypoint for _curWaypointID, so
+		// _curWaypointID must be updated before any assignment.
 		set
 		{
 			__currentWaypoint = _waypointDB.getWaypointFromInteger(_curWaypointID);
@@ -23,8 +25,6 @@ public class waypointing : MonoBehaviour {
 	Transform __targetWaypoint;
 	Transform _targetWaypoint
 	{
-		// The setter ignores the assigned value and re-reads the waypoint for _curWaypointID, so
-		// _curWaypointID must be updated before any assignment.
 		get 
 		{
 			return __targetWaypoint;
