@@ -83,14 +83,12 @@ public class wayPointDB : MonoBehaviour {
             Vector3 rotation1 = rotation.eulerAngles;
             Vector3 rotation2 = desiredRotation.eulerAngles;
 
-            float gapX = Mathf.Max(rotation1.x, rotation2.x) - Mathf.Min(rotation1.x, rotation2.x);
-            if (Mathf.Min(gapX, 360 - gapX) > tolerance)
+            if (Mathf.Abs(Mathf.DeltaAngle(rotation1.x, rotation2.x)) > tolerance)
             {
                 return false;
             }
 
-            float gapY = Mathf.Max(rotation1.y, rotation2.y) - Mathf.Min(rotation1.y, rotation2.y);
-            if (Mathf.Min(gapY, 360 - gapY) > tolerance)
+            if (Mathf.Abs(Mathf.DeltaAngle(rotation1.y, rotation2.y)) > tolerance)
             {
                 return false;
             }

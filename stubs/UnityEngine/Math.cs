@@ -148,5 +148,16 @@ namespace UnityEngine
         {
             return Math.Max(min, Math.Min(max, value));
         }
+
+        public static float Abs(float value)
+        {
+            return Math.Abs(value);
+        }
+
+        /// <summary>The shortest turn from current to target, from -180 to 180 degrees.</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            return ((target - current) % 360 + 540) % 360 - 180;
+        }
     }
 }
